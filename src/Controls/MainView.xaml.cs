@@ -1,4 +1,4 @@
-using Anywhere.SetupApp.ViewModels;
+using Anywhere.SetupApp.ViewModel;
 using System.Windows.Controls;
 
 namespace Anywhere.SetupApp.Controls
