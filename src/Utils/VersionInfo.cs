@@ -12,12 +12,14 @@ namespace Anywhere.SetupApp.Utils
         {
             try
             {
-                var key = Registry.ClassesRoot.OpenSubKey(@"CLSID\{A5F47C1E-7E6F-4A5C-9449-FD0B5119AA1C}\InProcServer32");
-                if (key != null)
+                using (var key = Registry.ClassesRoot.OpenSubKey(@"CLSID\{A5F47C1E-7E6F-4A5C-9449-FD0B5119AA1C}\InProcServer32"))
                 {
-                    // The unnamed default value of InProcServer32 holds the control's file path;
-                    // any failure reading it returns null through the catch.
-                    return FileVersionInfo.GetVersionInfo(key.GetValue("").ToString()).FileVersion;
+                    if (key != null)
+                    {
+                        // The unnamed default value of InProcServer32 holds the control's file path;
+                        // any failure reading it returns null through the catch.
+                        return FileVersionInfo.GetVersionInfo(key.GetValue("").ToString()).FileVersion;
+                    }
                 }
             }
             catch
@@ -80,11 +82,14 @@ namespace Anywhere.SetupApp.Utils
 
         public static string OSName()
         {
-            var mos = new ManagementObjectSearcher("Select Caption from Win32_OperatingSystem");
-            // Returns the first result's caption; "Unknown" only when the query returns nothing.
-            foreach (var managementBaseObject in mos.Get())
+            using (var mos = new ManagementObjectSearcher("Select Caption from Win32_OperatingSystem"))
+            using (var results = mos.Get())
             {
-                return ((ManagementObject)managementBaseObject)["Caption"] as string;
+                // Returns the first result's caption; "Unknown" only when the query returns nothing.
+                foreach (var managementBaseObject in results)
+                {
+                    return ((ManagementObject)managementBaseObject)["Caption"] as string;
+                }
             }
 
             return "Unknown";
