@@ -27,11 +27,8 @@ namespace Anywhere.SetupApp
             InitializeComponent();
 
             //Set up the datacontext with the ViewModel
-            DataContext = new ViewModel.ViewModel();
-
-            // The view model is read back from DataContext, so this cast assumes nothing replaced
-            // it after the previous line.
-            var vm = (ViewModel.ViewModel)DataContext;
+            var vm = new ViewModel.ViewModel();
+            DataContext = vm;
             vm.CheckForAppUpdate();
         }
         #endregion

@@ -88,7 +88,7 @@ namespace Anywhere.SetupApp.Utils
                 // Returns the first result's caption; "Unknown" only when the query returns nothing.
                 foreach (var managementBaseObject in results)
                 {
-                    return ((ManagementObject)managementBaseObject)["Caption"] as string;
+                    return managementBaseObject["Caption"] as string;
                 }
             }
 
